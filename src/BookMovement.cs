@@ -98,8 +98,9 @@ public class BookMovement : MonoBehaviour {
 				gameObject.GetComponent<BoxCollider>().enabled = false;
 				gameObject.GetComponent<AudioSource> ().Play ();
 				
-				xSpeed = (xOut - xIn) / (yTop - yBot) * Speed * MoveDir;
-				scaleSpeed = (scaleOut - scaleIn) / (yTop - yBot) * Speed * MoveDir;
+				// Speeds keep the raising direction; Update turns them with MoveDir.
+				xSpeed = (xOut - xIn) / (yTop - yBot) * Speed;
+				scaleSpeed = (scaleOut - scaleIn) / (yTop - yBot) * Speed;
 			}
 		}
 

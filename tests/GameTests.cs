@@ -358,7 +358,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void NotebookRisesAndGrowsThenLowersAndShrinksAtTheCloseButton() {
+	public void NotebookRisesAndGrowsThenLowersAndShrinksAtTheCloseButtonOrAnEnding() {
 		Start("Level2");
 		Run("frames", "click NotepadClose", "click Notepad_Binder", "frames 10");
 		Transform book = GameObject.Find("Notepad_Binder").transform, flip = GameObject.Find("FlipPage").transform;
@@ -372,6 +372,13 @@ public class GameTests {
 		Assert.InRange(book.position.x, 1, 3);
 		Assert.InRange(book.localScale.x, 0.5f, 0.9f);
 		Run("frames 40");
+		Assert.Equal(new Vector3(4, -4, 0), book.position);
+		Assert.Equal(0.4f, book.localScale.x);
+
+		Run("click Notepad_Binder", "frames 70", "click " + Get<BombLogic>("Bomb").Wires[3].name, "frames 80");
+		Assert.InRange(book.position.x, 0.1f, 3.9f);
+		Assert.InRange(book.localScale.x, 0.41f, 0.99f);
+		Run("frames 60", "click Notepad_Binder", "frames 60");
 		Assert.Equal(new Vector3(4, -4, 0), book.position);
 		Assert.Equal(0.4f, book.localScale.x);
 	}
