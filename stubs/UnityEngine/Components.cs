@@ -51,7 +51,7 @@ namespace UnityEngine {
 
 	public class Material {
 		public Color color = Color.white;
-		public override string ToString() => "material " + color;
+		public override string ToString() => color.ToString();
 	}
 
 	public class MeshRenderer : Renderer {

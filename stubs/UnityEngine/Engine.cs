@@ -136,9 +136,8 @@ namespace UnityEngine {
 		internal static void Destroy(GameObject go) => doomed.Add(go);
 
 		static void DestroyAll() {
-			foreach (GameObject go in objects.ToArray())
-				DestroyNow(go);
-			doomed.Clear();
+			doomed.AddRange(objects);
+			DestroyDoomed();
 		}
 
 		static void DestroyDoomed() {
