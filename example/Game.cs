@@ -129,7 +129,7 @@ public static class Game {
 
 	static void Tree(Transform t, string indent) {
 		Say(indent + t.name + ": " + string.Join(", ", t.gameObject.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name)));
-		foreach (Transform child in Engine.Objects.Select(go => go.transform).Where(c => c.parent == t))
+		foreach (Transform child in t)
 			Tree(child, indent + "  ");
 	}
 

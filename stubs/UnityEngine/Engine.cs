@@ -37,9 +37,8 @@ namespace UnityEngine {
 
 		/// <summary>Every object not kept on load goes, then the scene is built and woken.</summary>
 		public static void Load(int index) {
-			foreach (GameObject go in objects.ToArray())
-				if (!go.keep)
-					DestroyNow(go);
+			doomed.AddRange(objects.Where(go => !go.keep));
+			DestroyDoomed();
 			Out.WriteLine($"scene {index} {scenes[index].name}");
 			Application.loadedLevelName = scenes[index].name;
 			int first = objects.Count;

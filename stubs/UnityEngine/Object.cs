@@ -1,4 +1,5 @@
 // Stand-in for the engine: objects, components and the transform hierarchy that the scripts use.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -79,8 +80,8 @@ namespace UnityEngine {
 		public static GameObject Find(string name) => Engine.objects.Find(go => go.name == name);
 	}
 
-	/// <summary>Position and rotation are composed with the parent's; scale stays local.</summary>
-	public class Transform : Component {
+	/// <summary>Position and rotation are composed with the parent's; scale stays local. A foreach over it goes through its children.</summary>
+	public class Transform : Component, IEnumerable<Transform> {
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
@@ -113,5 +114,7 @@ namespace UnityEngine {
 		}
 
 		public Transform FindChild(string name) => children.Find(child => child.name == name);
+		public IEnumerator<Transform> GetEnumerator() => children.GetEnumerator();
+		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}
 }
