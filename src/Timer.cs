@@ -97,6 +97,9 @@ public class Timer : MonoBehaviour {
 	
 	public void Defuse()
 	{
+		// A bomb that has already exploded can't be defused by the wires cut after it.
+		if(Exploded)
+			return;
 		gameObject.GetComponent<AudioSource>().mute = true;
 		Bomb.GetComponent<AudioSource>().mute = true;
 		// Exploded also marks a defuse, which stops Update's countdown and blocks a later Explode.

@@ -280,6 +280,14 @@ public class GameTests {
 		Assert.NotEqual(new Vector3(0, 0, 0), GameObject.Find("Main Camera").transform.eulerAngles);
 		Run("frames 120");
 		Assert.Equal(0, Get<ScreenShake>("Exploder").shake);
+
+		Start("Level2");
+		Run("frames");
+		Get<Timer>("Timer").Countdown = 0.5;
+		Run("frames");
+		CutInOrder();
+		Assert.Equal(0, Get<CanvasGroup>("WinPanel").alpha);
+		Assert.Equal(0, Count("WinMusic"));
 	}
 
 	[Fact]
