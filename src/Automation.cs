@@ -42,7 +42,7 @@ public class Automation : MonoBehaviour {
 		if (autorandom && currTime > timeBetweenCuts && totalUncutWires.Length != 0) 
 		{
 			currTime = 0.0f;
-			int toRemove = (int)((Random.value * (totalUncutWires.Length - 1)));
+			int toRemove = Random.Range(0, totalUncutWires.Length);
 			GameObject curWire = totalUncutWires[toRemove];
 			curWire.GetComponent<Wire> ().automated = true;
 			curWire.GetComponent<Wire> ().Cut = true;

@@ -28,7 +28,7 @@ public class PageFlipper : MonoBehaviour {
 						if (PageDirection == 1) {
 								// Finishing is detected by the angle wrapping below 180 degrees.
 								if (gameObject.transform.eulerAngles.y < 180) {
-										gameObject.transform.localRotation = new Quaternion (0, 0, 0, 0);
+										gameObject.transform.localRotation = Quaternion.identity;
 										Flipping = false;
 										// Clearing the shared flag lets the pages accept clicks
 										// again.
