@@ -1,4 +1,4 @@
-// One test a job of ../shared/DESIGN.md, then the rules they rest on, played through the example's
+// A test for each thing a player does, then the rules they rest on, played through the example's
 // scenes with typed commands. The scripts keep static state, so the tests run one at a time.
 using System.Collections.Generic;
 using System.IO;
